@@ -1,0 +1,21 @@
+using CrimePred.ViewModel;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace CrimePred.Repository
+{
+    /// <summary>
+    /// Map data source: area and crime type lists, and markers with HTML stats.
+    /// </summary>
+    public interface ICrimeData
+    {            
+        Dictionary<int, string> GetBoundaries();
+        Dictionary<int, string> GetCrimeType();
+        MarkerModel GetMarker(string fallwihthin);
+        /// <summary>
+        /// Null or empty cimesIds means every type; both dates are needed for the monthly view.
+        /// </summary>
+        MarkerModel GetMarker(int Id, IEnumerable<int> cimesIds, DateTime? from, DateTime? to);
+    }
+}
