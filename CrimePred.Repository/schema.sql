@@ -1,4 +1,4 @@
--- PostgreSQL tables behind src/Model/CrimePred.ssdl.
+-- PostgreSQL tables behind Model/CrimePred.ssdl.
 CREATE SCHEMA dbo;
 CREATE TABLE dbo."LongLat" ("OID" serial PRIMARY KEY, "Longitude" float NOT NULL, "Latitude" float NOT NULL, "Name" text);
 CREATE TABLE dbo."TypeCrime" ("OID" serial PRIMARY KEY, "Name" text);
