@@ -74,7 +74,7 @@ namespace CrimePred.BusinessService
         SearchCrimeViewModel GetModelForSearch();
         Dictionary<int, string> GetCrimeType();
         MarkerModel GetMarker(string fallwithin);
-        MarkerModel GetMarker(int id, IEnumerable<int> cimesIds, DateTime? from, DateTime? to);
+        MarkerModel GetMarker(int id, IEnumerable<int> crimesIds, DateTime? from, DateTime? to);
 
     }
 }

@@ -140,11 +140,11 @@ namespace CrimePred.Repository
         /// <summary>
         /// Throws if no area has this exact name; returns all-time totals for every crime type.
         /// </summary>
-        public MarkerModel GetMarker(string fallwihthin)
+        public MarkerModel GetMarker(string fallwithin)
         {
             using (CrimePredDataEntities db = new CrimePredDataEntities())
             {
-                var p = db.dbLongLats.First(x => x.Name == fallwihthin);
+                var p = db.dbLongLats.First(x => x.Name == fallwithin);
                 // The nested call opens its own context, so two are open at once.
                 return GetMarker(p.OID, null, null, null);
             }

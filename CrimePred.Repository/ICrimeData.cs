@@ -12,10 +12,10 @@ namespace CrimePred.Repository
     {            
         Dictionary<int, string> GetBoundaries();
         Dictionary<int, string> GetCrimeType();
-        MarkerModel GetMarker(string fallwihthin);
+        MarkerModel GetMarker(string fallwithin);
         /// <summary>
-        /// Null or empty cimesIds means every type; both dates are needed for the monthly view.
+        /// Null or empty crimesIds means every type; both dates are needed for the monthly view.
         /// </summary>
-        MarkerModel GetMarker(int Id, IEnumerable<int> cimesIds, DateTime? from, DateTime? to);
+        MarkerModel GetMarker(int Id, IEnumerable<int> crimesIds, DateTime? from, DateTime? to);
     }
 }
