@@ -110,11 +110,10 @@ namespace CrimePred.Repository
                 // different days form separate groups.
                 foreach (var crimesmonth in crimesbymonth.OrderBy(d => d.CrimeDate).GroupBy(x => x.CrimeDate))
                 {
-                    DateTime cdate = crimesmonth.Key;
                     stringBuilder.Append("<tr class=\"groupStat\">");
                     // The format separates year and month with a colon, so March 2015 shows as
                     // "2015:03".
-                    stringBuilder.AppendFormat("<td colspan=\"2\">{0:yyyy:MM}</td>", cdate);
+                    stringBuilder.AppendFormat("<td colspan=\"2\">{0:yyyy:MM}</td>", crimesmonth.Key);
                     stringBuilder.Append("</tr>");
 
                     foreach (var crime in crimesmonth)
@@ -164,14 +163,11 @@ namespace CrimePred.Repository
 
                 foreach (var item in grpstat)
                 {
-                    var cdate = DateTime.Now;
-                    var cc = item.Count();
-
                     l.Add(new MarkerData()
                     {
                         crime = item.Key.name,
-                        Total = cc,
-                        date = cdate,
+                        Total = item.Count(),
+                        date = DateTime.Now,
                         crimeId = item.Key.id
                     });
                 }
